@@ -23,7 +23,7 @@ namespace ReplacerTest
             pr.B = new PixelRange(0, 60);
             pr.AdaptColors = true;
             pr.AdaptValue = 100;
-            pr.NewColor = Color.FromArgb(0xFF0000);
+            pr.NewColor = Color.FromArgb(255, 0, 0);
 
             v.Rules.Add(pr);
             v.RealColor = true;
